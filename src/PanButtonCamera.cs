@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component kept for scene references.
+/// </summary>
+public class PanButtonCamera : MonoBehaviour
+{
+}

@@ -1,0 +1,11 @@
+using GameToolkit.Localization;
+using GameToolkit.ObservedObject;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component kept for scene references.
+/// </summary>
+public class PausePanel : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+
+/// <summary>
+/// No members, and it does not implement the ad provider interface.
+/// </summary>
+public class RevMobCustomManager : CustomUnitySingletonPersistent<RevMobCustomManager>
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Empty component kept for scene references.
+/// </summary>
+public class StateButton : MonoBehaviour
+{
+}
