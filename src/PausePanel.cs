@@ -1,5 +1,3 @@
-using GameToolkit.Localization;
-using GameToolkit.ObservedObject;
 using UnityEngine;
 using UnityEngine.UI;
 

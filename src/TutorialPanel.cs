@@ -1,4 +1,3 @@
-using GameToolkit.Scripts.Audio;
 using UnityEngine;
 
 /// <summary>
