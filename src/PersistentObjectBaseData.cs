@@ -30,6 +30,17 @@ public class PersistentObjectBaseData
 
 	public string currentLanguage = LanguageHelper.GetStringFromLanguage(UnityEngine.Application.systemLanguage);
 
+	/// <summary>
+	/// The game's own data; the arrays are indexed by car and by level (pack * 4 + level), 100 of each.
+	/// </summary>
+	public bool[] boughtCars = new bool[100];
+	public int[] starsLevels = new int[100];
+	public bool[] unlockedLevels = new bool[100];
+	public bool controlType = true;
+	public bool autoAcceleration;
+	public bool showPedals = true;
+	public float steerSensitivity = 1f;
+
 
 
 	public void initialize()

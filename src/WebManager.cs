@@ -20,8 +20,9 @@ public class WebManager : CustomUnitySingletonPersistent<WebManager> {
 
 	public void moreGamesClick(string gameZone) {
 		var sourceString = (cobrand == Cobrands.simple ? "simple" : "cobrand");
-		// The utm_source part is passed through as literal text with quotes; utm_content joins
-		// source and zone with a pipe, e.g. "cobrand|menu".
+		// On the web player Utils.OpenURL puts the URL in window.open('...'): the quotes close and
+		// reopen that JavaScript string, so utm_source is the page's host name with "www" taken
+		// out. utm_content joins source and zone with a pipe, e.g. "cobrand|menu".
 		Utils.OpenURL (moreGamesUrl + "?utm_campaign=" + gameName + "&utm_source=' + window.location.hostname.replace('www','') + '&utm_medium=game_referral&utm_content=" + sourceString + "|" + gameZone);
 	}
 

@@ -1,0 +1,63 @@
+// The start: plays Unity's part for the game's scripts through the stand-in engine.
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public const float FrameTime = 1f / 30f;
+
+	public static int Main()
+	{
+		Host.platform = RuntimePlatform.Android;
+		Application.logMessageReceived += (text, stack, type) => {
+			if (type == LogType.Exception || type == LogType.Error) Console.Error.WriteLine(type + ": " + text + "\n" + stack);
+		};
+		var scene = Scene.Build();
+		Console.WriteLine("Type the name of an object to click it (Name#2 for the second of that name), an empty line to wait a second; end of input quits.");
+		show(scene);
+		string line;
+		while ((line = Console.ReadLine()) != null) {
+			line = line.Trim();
+			if (line.Length == 0) {
+				for (int i = 0; i < 30; i++) Host.Step(FrameTime);
+			}
+			else {
+				var go = find(scene, line);
+				if (go == null) {
+					Console.WriteLine("No active object is named \"" + line + "\".");
+					continue;
+				}
+				Host.Click(go);
+				Host.Step(FrameTime);
+			}
+			show(scene);
+		}
+		Host.Quit();
+		return 0;
+	}
+
+	/// <summary>
+	/// The active object of that name, in hierarchy order; "Name#n" picks the n-th.
+	/// </summary>
+	public static GameObject find(Scene scene, string name)
+	{
+		int n = 1;
+		int hash = name.LastIndexOf('#');
+		if (hash > 0 && int.TryParse(name.Substring(hash + 1), out n)) name = name.Substring(0, hash);
+		return scene.roots.Where(r => r != null && r.activeInHierarchy)
+			.SelectMany(r => r.GetComponentsInChildren<Transform>())
+			.Select(t => t.gameObject).Where(g => g.name == name).Skip(n - 1).FirstOrDefault();
+	}
+
+	static void show(Scene scene)
+	{
+		var screen = Enum.GetValues(typeof(ScreenName)).Cast<ScreenName>().FirstOrDefault(s => scene.ui.screens[(int)s].activeSelf);
+		var texts = scene.roots.Where(r => r != null && r.activeInHierarchy)
+			.SelectMany(r => r.GetComponentsInChildren<Text>())
+			.Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.gameObject.name + ": " + t.text);
+		Console.WriteLine("[" + screen + "] " + string.Join(" | ", texts));
+	}
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The base of the UI panels.
+/// </summary>
+public class BaseUIPanelScript : MonoBehaviour
+{
+}

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public static class LanguageHelper
+{
+	public static string GetStringFromLanguage(SystemLanguage language)
+	{
+		return language.ToString();
+	}
+}

@@ -1,0 +1,4 @@
+/// <summary>
+/// Indexes UserInterface.screens.
+/// </summary>
+public enum ScreenName { Title, LevelSelect, Garage, Game }
