@@ -1,4 +1,4 @@
-// Stand-in for Unity's Application (UnityEngine): platform, URLs, logging and paths; CORE's part loads levels.
+// Stand-in for Unity's Application (UnityEngine): platform, URLs, logging and paths; LoadLevel.cs holds the level loading.
 namespace UnityEngine
 {
 	public enum RuntimePlatform
