@@ -66,9 +66,9 @@ public class FramesAnimationUI : MonoBehaviour
 				mDelta = (delay > 0f) ? mDelta - delay : 0f;
                 mIndex += direction;
 
-                // Going backward ends on reaching 0 and wraps to the last frame. Going forward
+                // Going backward ends past 0 and wraps to the last frame. Going forward
                 // wraps to 0.
-                if (mIndex >= textures.Length || mIndex<=0)
+                if (mIndex >= textures.Length || mIndex<0)
 				{
 					if (loop)
                     {

@@ -39,8 +39,8 @@ public class LevelContainer : CustomUnitySingleton<LevelContainer> {
 				// Each target is raised from the already adjusted one before it: gold 10, silver
 				// 15, bronze 22 become 20, 25, 30.
 				if(LevelArray[i].timeTargetGold < 20) LevelArray[i].timeTargetGold = 20;
-				if(LevelArray[i].timeTargetSilver < LevelArray[i].timeTargetGold) LevelArray[i].timeTargetSilver = LevelArray[i].timeTargetGold + 5;
-				if(LevelArray[i].timeTargetBronze < LevelArray[i].timeTargetSilver) LevelArray[i].timeTargetBronze = LevelArray[i].timeTargetSilver + 5;
+				if(LevelArray[i].timeTargetSilver <= LevelArray[i].timeTargetGold) LevelArray[i].timeTargetSilver = LevelArray[i].timeTargetGold + 5;
+				if(LevelArray[i].timeTargetBronze <= LevelArray[i].timeTargetSilver) LevelArray[i].timeTargetBronze = LevelArray[i].timeTargetSilver + 5;
 			}
 			else{
 				// Other race types keep between 1 and 5 opponents.

@@ -148,6 +148,7 @@ public class NewMinimap : MonoBehaviour {
 	}
 
 	public void InitMinimap () {
+		if (isInit) OnDisable();
 		// Every child of racerContainer is treated as an opponent.
 		opponent = new Transform[Race_Manager.Instance.racerContainer.transform.childCount]; //various opponent are made here
 		oppBlip = new Transform[Race_Manager.Instance.racerContainer.transform.childCount];

@@ -149,10 +149,8 @@ public class RaceUIManager : CustomUnitySingleton<RaceUIManager> {
 		int minutes = span.Minutes;
 		int seconds = span.Seconds;
 		// Hundredths of a second. For example, 83.457 s shows 01:23:45. Minutes come from
-		// span.Minutes, so 3725 s shows 02:05. A value of 99 is shown as 00.
+		// span.Minutes, so 3725 s shows 02:05.
 		int faction = (int)(TimeValue * 100 % 100);
-		if (faction >= 99)
-			faction = 0;
 		totalTimeMinutes.text = minutes.ToString("00");
 		totalTimeSeconds.text = seconds.ToString("00");
 		totalTimeFractions.text = faction.ToString("00");
@@ -164,8 +162,6 @@ public class RaceUIManager : CustomUnitySingleton<RaceUIManager> {
 		int minutes = span.Minutes;
 		int seconds = span.Seconds;
 		int faction = (int)(TimeValue * 100 % 100);
-		if (faction >= 99)
-			faction = 0;
 		lapTimeMinutes.text = minutes.ToString("00");
 		lapTimeSeconds.text = seconds.ToString("00");
 		lapTimeFractions.text = faction.ToString("00");
@@ -220,8 +216,6 @@ public class RaceUIManager : CustomUnitySingleton<RaceUIManager> {
 		int minutes = span.Minutes;
 		int seconds = span.Seconds;
 		int faction = (int)(timeToLessTime * 100 % 100);
-		if (faction >= 99)
-			faction = 0;
 		totalTimeMinutes.text = minutes.ToString("00");
 		totalTimeSeconds.text = seconds.ToString("00");
 		totalTimeFractions.text = faction.ToString("00");

@@ -151,7 +151,7 @@ namespace RacingGameKit.RGKCar.CarControllers{
 			if(layerChangeStarted){
 				layerChangeForIgnoreProcessor();
 			}
-			base.Update();
+			if (IsUpdateNeeded) base.Update();
 		}
 
 
