@@ -21,8 +21,9 @@ public abstract class CustomUnitySingleton<T> : MonoBehaviour where T : Componen
 
     void Awake()
     {
-        // A later duplicate is not registered and keeps its GameObject.
-        if (_instance == null)
+        // A later duplicate is not registered and keeps its GameObject; an object Instance found
+        // before its Awake is no duplicate.
+        if (_instance == null || _instance == this)
         {
             _instance = this as T;
             hasInstance = true;

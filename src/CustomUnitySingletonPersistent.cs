@@ -23,7 +23,8 @@ public abstract class CustomUnitySingletonPersistent<T> : MonoBehaviour where T 
 		// Called before the duplicate check, then the duplicate is destroyed at once.
 		DontDestroyOnLoad(gameObject);
 
-		if (_instance == null)
+		// An object Instance found before its Awake is no duplicate.
+		if (_instance == null || _instance == this)
 		{
 			_instance = this as T;
 			hasInstance = true;

@@ -54,15 +54,12 @@ public class LoadImageFromUrl
 
 	public void getTextureOnDownload(Action endDownload)
 	{
-		// After the download, callbacks run at once on success. On failure they are dropped.
-		if (wwwData.isDone)
+		// After a successful download, callbacks run at once; until then they wait. On failure they are dropped.
+		if (isDownloadSuccess)
 		{
-			if (isDownloadSuccess)
+			if(endDownload!=null)
 			{
-				if(endDownload!=null)
-				{
-					endDownload();
-				}
+				endDownload();
 			}
 			return;
 		}

@@ -36,21 +36,21 @@ public class VungleCustomManager : PersistentLocalSingleton<VungleCustomManager>
     }
 
     /// <summary>
-    /// The handler unsubscribes itself, so each call rewards only once, on the next ad end.
+    /// The handler unsubscribes itself, so each call rewards only once, on the next ad view.
     /// </summary>
     public void showVideo(string placement, Action onRewardAction)
     {
-		Action onReward = null;
+		Action<double, double> onReward = null;
 		// Assigned after declaration so the lambda can refer to itself when removing.
-		onReward = () =>
+		onReward = (watched, length) =>
 		{
-			Vungle.onAdEndedEvent -= onReward;
-			if (onRewardAction != null)
+			Vungle.onAdViewedEvent -= onReward;
+			if (watched >= length && onRewardAction != null)
 				onRewardAction ();
 		};
-        Vungle.onAdEndedEvent += onReward;
+        Vungle.onAdViewedEvent += onReward;
 
-		// The reward fires on any ad end, whether or not the video was watched to the end.
+		// The reward fires only when the video was watched to the end.
 		Vungle.playAd (true, 
 			SystemInfo.deviceUniqueIdentifier, 
 			6
