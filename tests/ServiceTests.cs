@@ -126,6 +126,8 @@ public class ServiceTests : SceneTest
 		c.showVideo("p", r);
 		AdColony.OnV4VCResult(true, "coins", 1);
 		Assert.Equal(2, n);
+		c.showInterstitial(null);
+		Assert.Contains("AdColony ShowVideoAd adcolony-android-interstitial-zone", logs);
 		logs.Clear();
 		var t = Make<TestBaseScript>();
 		Step();

@@ -1,5 +1,6 @@
-// Stand-in for the AdColony ads SDK: a plain stand-in, no ads are fetched or shown; configured zones are always available.
+// Stand-in for the AdColony ads SDK: a plain stand-in, no ads are fetched or shown (an interstitial only logs its zone); configured zones are always available.
 using System.Collections.Generic;
+using UnityEngine;
 
 public static class AdColony
 {
@@ -26,8 +27,10 @@ public static class AdColony
 		return zones.Contains(zoneId);
 	}
 
+	// Logs the zone it would play.
 	public static void ShowVideoAd(string zoneId)
 	{
+		Debug.Log("AdColony ShowVideoAd " + zoneId);
 	}
 
 	// The reward of every video is one "coins".
