@@ -39,12 +39,10 @@ public class Garage : CustomUnitySingleton<Garage>
 
         garageObject.SetActive(true);
 
-        // Only the selected car stays active; the camera ends up targeting the last array entry,
-        // not the shown car.
+        // Only the selected car stays active; mUpdate points the camera at it.
         for (int i = 0; i < carsArray.Length; i++)
         {
             carsArray[i].SetActive(i == carIndex);
-            camera.SetTarget(carsArray[i].transform);
         }
         // Refreshes the buttons and price for the restored index, which may be locked or unbought.
         mUpdate();
@@ -89,6 +87,7 @@ public class Garage : CustomUnitySingleton<Garage>
     void mUpdate()
     {
         DataManager.Instance.currentCar = carIndex;
+        camera.SetTarget(carsArray[carIndex].transform);
         leftButton.SetActive(carIndex != 0);
         rightButton.SetActive(carIndex != carsArray.Length - 1);
 

@@ -54,12 +54,9 @@ public class LevelButton : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Reacts only when video availability and the button state differ, so the check stays cheap on
-	/// most frames.
+	/// Shows the unlock button while a video is ready and the level is locked.
 	/// </summary>
 	void Update() {
-		if (GlobalAdManager.Instance.hasVideo() != unlockButton.activeSelf) {
-			unlockButton.SetActive(GlobalAdManager.Instance.hasVideo() && !DataManager.Instance.isLevelActive (DataManager.Instance.currentPack, index));
-		}
+		unlockButton.SetActive(GlobalAdManager.Instance.hasVideo() && !DataManager.Instance.isLevelActive (DataManager.Instance.currentPack, index));
 	}
 }
