@@ -15,7 +15,6 @@ namespace UnityEngine
 		bool dying;
 
 		public int layer { get; set; }
-		public string tag { get; set; } = "Untagged";
 
 		public GameObject() : this("New Game Object") { }
 
@@ -115,12 +114,6 @@ namespace UnityEngine
 			foreach (Component c in componentList)
 				if (c is T t) list.Add(t);
 			return list.ToArray();
-		}
-
-		public T GetComponentInChildren<T>()
-		{
-			T[] found = GetComponentsInChildren<T>();
-			return found.Length > 0 ? found[0] : default(T);
 		}
 
 		// Self included, depth first; inactive objects only when includeInactive.

@@ -80,7 +80,7 @@ namespace UnityEngine
 			Input.multiTouchEnabled = true;
 			Application.targetFrameRate = -1;
 			Application.clearLogHandlers();
-			Screen.sleepTimeout = SleepTimeout.SystemSetting;
+			Screen.sleepTimeout = -2;
 		}
 
 		static partial void EndFrame()

@@ -20,7 +20,6 @@ namespace UnityEngine
 
 		public static Vector3 acceleration { get { return Host.acceleration; } }
 
-		public static float GetAxis(string axisName) { return GetAxisRaw(axisName); }
 
 		public static float GetAxisRaw(string axisName)
 		{

@@ -35,7 +35,6 @@ namespace UnityEngine
 			if (routine != null) routine.done = true;
 		}
 
-		public void StopAllCoroutines() { Coroutine.StopOwnedBy(this); }
 	}
 
 	// Finds and calls the message methods (private and inherited ones too; the most derived wins).

@@ -97,7 +97,6 @@ namespace UnityEngine
 		{
 			var go = new GameObject(source.name);
 			go.layer = source.layer;
-			go.tag = source.tag;
 			go.activeSelfInternal = source.activeSelf;
 			map[source] = go;
 			foreach (Component c in source.componentList)

@@ -15,7 +15,6 @@ namespace UnityEngine
 
 		public Vector2 min { get { return new Vector2(x, y); } }
 		public Vector2 max { get { return new Vector2(x + width, y + height); } }
-		public Vector2 center { get { return new Vector2(x + width / 2f, y + height / 2f); } }
 
 		public bool Contains(Vector2 point)
 		{

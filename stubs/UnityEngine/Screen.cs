@@ -1,17 +1,10 @@
-// Stand-in for Unity's Screen, Resolution and SleepTimeout (UnityEngine): a 1280x720 screen.
+// Stand-in for Unity's Screen and Resolution (UnityEngine): a 1280x720 screen.
 namespace UnityEngine
 {
 	public struct Resolution
 	{
 		public int width;
 		public int height;
-		public int refreshRate;
-	}
-
-	public sealed class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
 	}
 
 	public static class Screen
@@ -22,9 +15,9 @@ namespace UnityEngine
 
 		public static Resolution currentResolution
 		{
-			get { return new Resolution { width = 1280, height = 720, refreshRate = 60 }; }
+			get { return new Resolution { width = 1280, height = 720 }; }
 		}
 
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+		public static int sleepTimeout { get; set; } = -2;
 	}
 }
