@@ -8,7 +8,7 @@ using UnityEngine.UI;
 
 public class Scene
 {
-	public const int CarCount = 14;
+	const int CarCount = 14;
 	public List<GameObject> roots = new List<GameObject>();
 	public UserInterface ui;
 	public LevelContainer levels;

@@ -5,10 +5,7 @@ using UnityEngine.EventSystems;
 
 namespace UnityEngine.UI
 {
-	public struct UIVertex
-	{
-		public Vector3 position;
-	}
+	public struct UIVertex { }
 
 	public class Graphic : MonoBehaviour
 	{

@@ -58,8 +58,6 @@ namespace UnityEngine
 			colors = new Dictionary<string, Color>(source.colors);
 		}
 
-		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-
 		public Color GetColor(string propertyName)
 		{
 			colors.TryGetValue(propertyName, out Color c);

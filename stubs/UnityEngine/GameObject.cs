@@ -25,11 +25,6 @@ namespace UnityEngine
 			all.Add(this);
 		}
 
-		public GameObject(string name, params Type[] components) : this(name)
-		{
-			foreach (Type t in components) AddComponent(t);
-		}
-
 		public Transform transform { get { return (Transform)componentList[0]; } }
 		public GameObject gameObject { get { return this; } }
 

@@ -5,7 +5,6 @@ namespace UnityEngine
 {
 	public enum KeyCode
 	{
-		None = 0,
 		Return = 13,
 		Escape = 27,
 		Menu = 319,
@@ -19,7 +18,6 @@ namespace UnityEngine
 		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static Vector3 acceleration { get { return Host.acceleration; } }
-
 
 		public static float GetAxisRaw(string axisName)
 		{

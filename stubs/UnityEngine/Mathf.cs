@@ -24,7 +24,5 @@ namespace UnityEngine
 
 		// The maximum is excluded (unless it equals the minimum).
 		public static int Range(int min, int max) { return max <= min ? min : random.Next(min, max); }
-
-		public static float Range(float min, float max) { return min + (float)random.NextDouble() * (max - min); }
 	}
 }

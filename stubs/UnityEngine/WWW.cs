@@ -41,7 +41,7 @@ namespace UnityEngine
 
 		public bool isDone { get { return done; } }
 		public string error { get { return done ? failure : null; } }
-		public byte[] bytes { get { return done ? data : new byte[0]; } }
+		byte[] bytes { get { return done ? data : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
 		public Texture2D texture
