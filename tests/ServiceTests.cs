@@ -24,7 +24,9 @@ public class ServiceTests : SceneTest
 	void restart(bool pause = false)
 	{
 		if (pause) Host.Pause(true); else Host.Quit();
-		foreach (var r in scene.roots) UnityEngine.Object.DestroyImmediate(r);
+		var dir = Host.persistentDataPath;
+		Host.Reset();
+		(Host.persistentDataPath, Host.platform) = (dir, RuntimePlatform.Android);
 		Build();
 	}
 

@@ -19,8 +19,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				if (dataPath != null) return dataPath;
-				string path = Path.Combine(Path.GetTempPath(), "unity-persistent-data", System.Environment.ProcessId.ToString());
+				string path = dataPath ?? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "racing-game");
 				Directory.CreateDirectory(path);
 				return path;
 			}
@@ -73,8 +72,8 @@ namespace UnityEngine
 			openedURLs.Clear();
 			evaluatedScripts.Clear();
 			guiClick = null;
-			dataPath = null;
-			PlayerPrefs.DeleteAll();
+			dataPath = Path.Combine(Path.GetTempPath(), "unity-persistent-data", System.Guid.NewGuid().ToString("N"));
+			PlayerPrefs.Unload();
 			Input.axes.Clear();
 			Input.keysDown.Clear();
 			Input.multiTouchEnabled = true;
