@@ -16,7 +16,7 @@ public static class Program
 			if (type == LogType.Exception || type == LogType.Error) Console.Error.WriteLine(type + ": " + text + "\n" + stack);
 		};
 		var scene = Scene.Build();
-		Console.WriteLine("Type the name of an object to click it (Name#2 for the second of that name), an empty line to wait a second; end of input quits.");
+		Console.WriteLine("Type the name of an object to click it (Name#2 for the second of that name), +Name to press and hold it, -Name to release it, an empty line to wait a second; end of input quits.");
 		show(scene);
 		string line;
 		while ((line = Console.ReadLine()) != null) {
@@ -25,12 +25,14 @@ public static class Program
 				for (int i = 0; i < 30; i++) Host.Step(FrameTime);
 			}
 			else {
-				var go = find(scene, line);
+				var go = find(scene, line.TrimStart('+', '-'));
 				if (go == null) {
-					Console.WriteLine("No active object is named \"" + line + "\".");
+					Console.WriteLine("No active object is named \"" + line.TrimStart('+', '-') + "\".");
 					continue;
 				}
-				Host.Click(go);
+				if (line[0] == '+') Host.Press(go);
+				else if (line[0] == '-') Host.Release(go);
+				else Host.Click(go);
 				Host.Step(FrameTime);
 			}
 			show(scene);
@@ -52,12 +54,17 @@ public static class Program
 			.Select(t => t.gameObject).Where(g => g.name == name).Skip(n - 1).FirstOrDefault();
 	}
 
+	static int opened, shared;
+
 	static void show(Scene scene)
 	{
+		for (; opened < Host.openedURLs.Count; opened++) Console.WriteLine("Opened: " + Host.openedURLs[opened]);
+		for (; shared < SPShareUtility.shared.Count; shared++) Console.WriteLine("Shared: " + SPShareUtility.shared[shared]);
 		var screen = Enum.GetValues(typeof(ScreenName)).Cast<ScreenName>().FirstOrDefault(s => scene.ui.screens[(int)s].activeSelf);
 		var texts = scene.roots.Where(r => r != null && r.activeInHierarchy)
-			.SelectMany(r => r.GetComponentsInChildren<Text>())
-			.Where(t => !string.IsNullOrEmpty(t.text)).Select(t => t.gameObject.name + ": " + t.text);
+			.SelectMany(r => r.GetComponentsInChildren<Component>())
+			.Select(c => (c.gameObject.name, text: c is Toggle g ? (g.isOn ? "on" : "off") : c is Text t ? t.text : null))
+			.Where(c => !string.IsNullOrEmpty(c.text)).Select(c => c.name + ": " + c.text);
 		Console.WriteLine("[" + screen + "] " + string.Join(" | ", texts));
 	}
 }

@@ -4,6 +4,7 @@ using RacingGameKit;
 using RacingGameKit.RGKCar.CarControllers;
 using RacingGameKit.RGKCar;
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 public class Scene
@@ -52,12 +53,27 @@ public class Scene
 		return t;
 	}
 
-	static GameObject button(string name, GameObject parent, string text)
+	static GameObject button(string name, GameObject parent, string text, UnityAction click = null)
 	{
 		var go = child(name, parent);
-		go.AddComponent<Button>();
+		var b = go.AddComponent<Button>();
+		if (click != null) b.onClick.AddListener(click);
 		label("Label", go, text);
 		return go;
+	}
+
+	/// <summary>
+	/// An object that only shows or hides gets a short text, so that it shows in the printout.
+	/// </summary>
+	static GameObject sign(GameObject go, string text)
+	{
+		go.AddComponent<Text>().text = text;
+		return go;
+	}
+
+	static Toggle toggle(string name, GameObject parent)
+	{
+		return child(name, parent).AddComponent<Toggle>();
 	}
 
 	static GameObject[] objects(GameObject parent, params string[] names)
@@ -175,6 +191,47 @@ public class Scene
 		t.menuPanel = child("TitleMenu", go, false);
 		var play = button("Play", t.menuPanel, "PLAY");
 		play.GetComponent<Button>().onClick.AddListener(() => UserInterface.Instance.changeScreen(ScreenName.LevelSelect));
+		UnityAction back = () => ui.goToPanel(t.menuPanel);
+		var settings = settingsPanel(go, back);
+		button("Settings", t.menuPanel, "SETTINGS", () => ui.goToPanel(settings));
+
+		var help = child("HelpPanel", go, false);
+		var tutorial = help.AddComponent<TutorialPanel>();
+		tutorial.moreGamesObject = sign(child("MoreGames", help), "MORE GAMES");
+		tutorial.moreGamesObject2 = sign(child("MoreGames2", help), "MORE GAMES");
+		button("Exit", help, "EXIT", tutorial.clickExit).GetComponent<Button>().onClick.AddListener(back);
+		button("Help", t.menuPanel, "HELP", () => ui.goToPanel(help));
+
+		var games = child("GamesPanel", go, false);
+		var promotion = games.AddComponent<CrosspromotionPanel>();
+		promotion.table = table(games, "Thumb", 0);
+		var thumb = promotion.table.element.AddComponent<CrosspromotionButtonPanel>();
+		thumb.image = thumb.gameObject.AddComponent<Image>();
+		thumb.title = label("Title", thumb.gameObject);
+		button("More", games, "MORE GAMES", () => WebManager.Instance.moreGamesClick("menu"));
+		button("Close", games, "CLOSE", back);
+		button("Games", t.menuPanel, "GAMES", () => ui.goToPanel(games));
+
+		button("Like", t.menuPanel, "LIKE", () => PersistentLocalSingleton<SocialManager>.Instance.likePage());
+		button("Tweet", t.menuPanel, "TWEET", () => PersistentLocalSingleton<SocialManager>.Instance.shareOnTwitter());
+		return go;
+	}
+
+	static GameObject settingsPanel(GameObject screen, UnityAction back)
+	{
+		var go = child("SettingsPanel", screen, false);
+		var s = go.AddComponent<Settings>();
+		var group = go.AddComponent<ToggleGroup>();
+		s.musicToggle = toggle("Music", go);
+		s.soundToggle = toggle("Sound", go);
+		s.useWheel = toggle("Wheel", go);
+		s.useAccelerometer = toggle("Accelerometer", go);
+		s.useWheel.group = s.useAccelerometer.group = group;
+		s.autoAcceleration = toggle("AutoAcceleration", go);
+		s.showPedals = toggle("Pedals", go);
+		s.sensitivityControl = child("Sensitivity", go).AddComponent<Slider>();
+		button("ResetProgress", go, "RESET PROGRESS", s.resetProgress);
+		button("Close", go, "CLOSE", back);
 		return go;
 	}
 
@@ -188,7 +245,7 @@ public class Scene
 		pack.AddComponent<Button>();
 		var pb = pack.AddComponent<PackButton>();
 		pb.title = label("Title", pack);
-		pb.locked = objects(pack, "Locked");
+		pb.locked = new[] { sign(child("Locked", pack), "LOCKED") };
 		pb.free = objects(pack, "Free");
 
 		levelSelect.levelsObject = child("LevelsPanel", go, false);
@@ -202,12 +259,12 @@ public class Scene
 		lb.modeLabel = label("Mode", level);
 		lb.lapsLabel = label("Laps", level);
 		lb.opponentsLabel = label("Opponents", level);
-		lb.locked = objects(level, "Locked");
+		lb.locked = new[] { sign(child("Locked", level), "LOCKED") };
 		lb.free = objects(level, "Free");
-		lb.unlockButton = child("Unlock", level, false);
+		lb.unlockButton = sign(child("Unlock", level, false), "UNLOCK");
 		lb.stars = table(level, "Star", 3);
 		var star = lb.stars.element.AddComponent<CustomToggleElements>();
-		star.on = objects(star.gameObject, "On");
+		star.on = new[] { sign(child("On", star.gameObject), "*") };
 		star.off = objects(star.gameObject, "Off");
 		// The tables hold their copies already, as the scene would.
 		lb.stars.refresh();
@@ -237,6 +294,8 @@ public class Scene
 		garage.playButton = button("Race", garage.menuPanel, "RACE");
 		garage.lockedCarPanel = child("LockedCar", garage.menuPanel, false);
 		label("LockedLabel", garage.lockedCarPanel, "COMING SOON");
+		button("Back", garage.menuPanel, "BACK", () => ui.changeScreen(ScreenName.LevelSelect));
+		button("Close", ui.storePanel, "CLOSE", () => ui.goToPanel(garage.menuPanel));
 		garage.garageObject = root("GarageRoom");
 		garage.carsArray = new GameObject[CarCount];
 		for (int i = 0; i < CarCount; i++) garage.carsArray[i] = child("Car " + (i + 1), garage.garageObject, false);
@@ -262,10 +321,13 @@ public class Scene
 		hud.totalTimeSeconds = label("TotalSeconds", hudGo);
 		hud.totalTimeFractions = label("TotalFractions", hudGo);
 		hud.totalTimeDots = new[] { label("TotalDots", hudGo, ":") };
-		hud.wrongWayIcon = child("WrongWay", hudGo, false);
+		hud.wrongWayIcon = sign(child("WrongWay", hudGo, false), "WRONG WAY");
 		hud.startLightBases = child("StartLights", hudGo);
 		hud.startLights = objects(hud.startLightBases, "Light1", "Light2", "Light3", "Light4");
-		hud.CompletePanel = child("Complete", hudGo, false);
+		foreach (var light in hud.startLights) sign(light, "ON");
+		hud.CompletePanel = sign(child("Complete", hudGo, false), "COMPLETE");
+		button("Continue", hud.CompletePanel, "CONTINUE", () => ui.changeScreen(ScreenName.LevelSelect));
+		button("Menu", go, "MENU", () => ui.changeScreen(ScreenName.LevelSelect));
 		hud.Facebook = child("Facebook", canvas);
 		hud.Coins = child("Coins", canvas);
 		hud.minimap = minimap(hudGo);
@@ -289,6 +351,9 @@ public class Scene
 		}
 		playerCar.AddComponent<PlayerCar>().cars = skins;
 		raceManager.PlayerCarObject = playerCar;
+		var kit = go.AddComponent<RaceKit>();
+		kit.hud = hud;
+		kit.car = playerCar.GetComponent<RGKCar_C2_MobileRace>();
 		playerCar.SetActive(true);
 		hudGo.SetActive(true);
 		return go;

@@ -93,6 +93,10 @@ public class MenuTests : SceneTest
 		Click("Buy");
 		Assert.True(scene.ui.storePanel.activeSelf && !D.persistentObject.boughtCars[11]);
 		Assert.Equal(10, D.persistentObject.diamonds);
+		Click("Close");
+		Assert.True(!scene.ui.storePanel.activeSelf && F("GarageMenu"));
+		Click("Back"); Step(1);
+		Assert.Equal(ScreenName.LevelSelect, scene.ui.currentScreen);
 	}
 
 	[Fact]
@@ -141,24 +145,27 @@ public class MenuTests : SceneTest
 	{
 		Build();
 		var o = D.persistentObject;
-		o.musicVolume = 0; o.controlType = false; o.steerSensitivity = .5f; o.starsLevels[0] = 1;
-		var go = new GameObject(); go.SetActive(false);
-		var s = go.AddComponent<Settings>();
-		Toggle T() => new GameObject().AddComponent<Toggle>();
-		s.musicToggle = T(); s.soundToggle = T(); s.useWheel = T(); s.useAccelerometer = T(); s.autoAcceleration = T(); s.showPedals = T();
-		s.sensitivityControl = new GameObject().AddComponent<Slider>();
-		go.SetActive(true); Step();
-		Assert.True(!s.musicToggle.isOn && s.soundToggle.isOn && s.useAccelerometer.isOn && !s.useWheel.isOn && s.showPedals.isOn && !s.autoAcceleration.isOn && s.showPedals.gameObject.activeSelf);
+		o.musicVolume = 0; o.steerSensitivity = .5f; o.starsLevels[0] = 1;
+		Click("Settings");
+		var s = F("SettingsPanel").GetComponent<Settings>();
+		Assert.True(!s.musicToggle.isOn && s.soundToggle.isOn && s.useWheel.isOn && !s.useAccelerometer.isOn && !F("Pedals") && !F("TitleMenu"));
 		Assert.Equal(.5f, s.sensitivityControl.value);
-		Host.Click(s.showPedals.gameObject); Step();
-		Assert.True(o.autoAcceleration && !o.showPedals);
-		Host.Click(s.musicToggle.gameObject); Host.Click(s.soundToggle.gameObject);
+		Click("Accelerometer"); Click("Accelerometer");
+		Assert.True(!o.controlType && s.useAccelerometer.isOn && !s.useWheel.isOn && F("Pedals"));
+		Click("Pedals");
+		Assert.True(o.autoAcceleration && !o.showPedals && s.autoAcceleration.isOn);
+		Click("Music"); Click("Sound");
 		Assert.True(o.musicVolume == 1 && o.soundVolume == 0 && AudioController.GetCategoryVolume("Music") == 1 && AudioController.GetCategoryVolume("Sound") == 0);
 		s.sensitivityControl.value = .8f;
-		s.useWheel.isOn = true; s.useAccelerometer.isOn = false; Step();
-		Assert.True(o.controlType && o.steerSensitivity == .8f && !s.showPedals.gameObject.activeSelf);
-		s.resetProgress();
+		Click("Wheel");
+		Assert.True(o.controlType && o.steerSensitivity == .8f && !F("Pedals") && !s.useAccelerometer.isOn);
+		Click("ResetProgress");
 		Assert.Equal(0, o.starsLevels[0]);
+		Click("Close");
+		Assert.True(F("TitleMenu") && !F("SettingsPanel"));
+		o.controlType = false;
+		Click("Settings");
+		Assert.True(s.useAccelerometer.isOn && !s.useWheel.isOn);
 	}
 
 	[Fact]
@@ -174,6 +181,10 @@ public class MenuTests : SceneTest
 		Assert.True(a.activeSelf && !b.activeSelf);
 		q.clickExit();
 		Assert.False(q.gameObject.activeSelf);
+		Click("Help");
+		Assert.True(F("MoreGames") && !F("MoreGames2") && !F("TitleMenu"));
+		Click("Exit");
+		Assert.True(F("TitleMenu") && !F("HelpPanel"));
 	}
 
 	[Fact]
@@ -205,21 +216,19 @@ public class MenuTests : SceneTest
 		Task.Run(() => { try { for (;;) { var c = h.GetContext(); if (c.Request.Url.AbsolutePath != "/t.png") c.Response.StatusCode = 404; c.Response.Close(png, false); } } catch { } });
 		var th = LocalDataManager.Instance.localData.crossPromotion.thumbs;
 		th[0].image = th[1].image = u + "t.png"; th[2].image = u + "x";
-		var go = new GameObject(); go.SetActive(false);
-		var t = go.AddComponent<CrosspromotionPanel>().table = Make<UIDynamicTable>();
-		var e = t.element = new GameObject("E"); e.SetActive(false);
-		var cb = e.AddComponent<CrosspromotionButtonPanel>(); cb.image = e.AddComponent<Image>(); cb.title = e.AddComponent<Text>();
-		go.SetActive(true); Step();
-		var bs = t.elementsList.Select(x => x.GetComponent<CrosspromotionButtonPanel>()).ToArray();
+		Click("Games");
+		var bs = F("Thumbs").GetComponent<UIDynamicTable>().elementsList.Select(x => x.GetComponent<CrosspromotionButtonPanel>()).ToArray();
 		for (int i = 0; i < 300 && (i < 20 || bs.Count(b => b.image.sprite) < 2); i++) { Step(); Thread.Sleep(10); }
 		h.Stop();
 		Assert.Equal("Game One|Game Two|Game Three", string.Join("|", bs.Select(b => b.title.text)));
 		Assert.Equal(new Rect(0, 0, 2, 3), bs[0].image.sprite.rect);
 		Assert.Null(bs[2].image.sprite);
-		Host.Click(bs[1].gameObject);
+		Click("Thumb(Clone)#2");
 		Host.platform = RuntimePlatform.IPhonePlayer;
 		Host.Click(bs[2].gameObject);
 		Assert.Equal(new[] { th[1].link.googlePlay, th[2].link.iTunes }, Host.openedURLs);
+		Click("Close");
+		Assert.True(F("TitleMenu") && !F("GamesPanel"));
 		var log = File.ReadAllText(Host.persistentDataPath + "/GUA-offline-queue.dat");
 		Assert.Contains("ec=MoreGamesCrosspromotionButtonClick&ea=Index&el=_1", log);
 		Assert.Contains("ea=Link&el=" + System.Uri.EscapeDataString(th[1].link.googlePlay), log);
@@ -231,7 +240,7 @@ public class MenuTests : SceneTest
 		Build();
 		var w = WebManager.Instance;
 		var m = "http://localhost/games?utm_campaign=racing&utm_source=' + window.location.hostname.replace('www','') + '&utm_medium=game_referral&utm_content=";
-		w.moreGamesClick("menu");
+		Click("Games"); Click("More");
 		w.cobrand = WebManager.Cobrands.y8;
 		Host.platform = RuntimePlatform.WindowsWebPlayer;
 		w.moreGamesClick("end"); w.cobrandClick();

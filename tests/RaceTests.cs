@@ -64,7 +64,6 @@ public class RaceTests : SceneTest
 	{
 		Race(0, 1);
 		var h = scene.hud;
-		Assert.All(h.startLights, l => Assert.False(l.activeSelf));
 		(rm.playerStanding, rm.totalRacers, rm.playerCurrentLap, rm.TimeTotal, rm.TimeCurrent) = (4, 4, 2, 83.457f, 3725.995f);
 		scene.playerCar.GetComponent<RGKCar_Engine>().SpeedAsKM = 88.4f;
 		Step();
@@ -74,9 +73,9 @@ public class RaceTests : SceneTest
 		rm.playerStanding = 2;
 		Step();
 		Assert.Equal(Color.white, C("Position"));
-		h.CurrentCount = 2;
+		h.CurrentCount = 3;
 		h.StartLightUpdate();
-		Assert.Equal(new[] { false, true, false, false }, h.startLights.Select(l => l.activeSelf));
+		Assert.Equal(new[] { true, false }, h.startLights.Skip(2).Select(l => l.activeSelf));
 		Assert.Equal("3", T("Laps"));
 		h.CurrentCount = 0;
 		h.StartLightUpdate();
@@ -105,6 +104,9 @@ public class RaceTests : SceneTest
 		scene.hud.CompletePanel.SetActive(false);
 		Step();
 		Assert.False(scene.hud.CompletePanel.activeSelf);
+		scene.hud.CompletePanel.SetActive(true);
+		Click("Continue"); Step(1);
+		Assert.Equal(ScreenName.LevelSelect, scene.ui.currentScreen);
 	}
 
 	[Fact]
@@ -175,6 +177,43 @@ public class RaceTests : SceneTest
 		Host.SetAxis("Horizontal", 1);
 		Step();
 		Assert.Equal((0.5f, 1, 0f, 0f), (c.handbrake, e.CurrentGear, c.throttle, c.steer));
+	}
+
+	[Fact]
+	public void RaceStartsAfreshOnAnotherTrack()
+	{
+		Race(0, 0);
+		var c = scene.playerCar.GetComponent<RGKCar_C2_MobileRace>();
+		var lights = scene.hud.startLights;
+		for (int i = 1; i <= 4; i++) {
+			Step(i == 1 ? .5f : 1);
+			Assert.Equal(Enumerable.Range(0, 4).Select(n => n < i), lights.Select(l => l.activeSelf));
+		}
+		Assert.Equal("2", T("Laps"));
+		Step(1);
+		Assert.True(rm.IsRaceStarted && !scene.hud.startLightBases.activeSelf);
+		Host.Press(scene.controls.throttleButton.gameObject);
+		Step(1);
+		var speed = c.CarEngine.SpeedAsKM;
+		Assert.True(T("TotalSeconds") == "01" && speed > 15, T("Speed"));
+		Host.Release(scene.controls.throttleButton.gameObject);
+		Step(.5f);
+		Assert.InRange(speed - c.CarEngine.SpeedAsKM, 1, 4);
+		Host.Press(scene.controls.brakeButton.gameObject);
+		Step(.5f);
+		Assert.Equal("000", T("Speed"));
+		Click("Menu"); Step(1);
+		DataManager.Instance.currentLevel = 1;
+		UserInterface.Instance.changeScreen(ScreenName.Game);
+		Step(1.5f);
+		Assert.Equal((false, 0f, "000", 1f, 1), (rm.IsRaceStarted, rm.TimeTotal, T("Speed"), c.handbrake, c.CarEngine.CurrentGear));
+		Assert.True(scene.hud.startLightBases.activeSelf && lights[0].activeSelf && !lights[1].activeSelf);
+		Step(4);
+		Assert.Equal((0f, 2), (c.handbrake, c.CarEngine.CurrentGear));
+		var wp = rm.Waypoints.transform.GetChild(1);
+		c.transform.position = wp.position + new Vector3(1, 0, 1);
+		c.RecoverCar();
+		Near(wp.position + new Vector3(0.1f, 0.1f, 0), c.transform.position);
 	}
 
 	[Fact]

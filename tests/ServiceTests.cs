@@ -202,9 +202,9 @@ public class ServiceTests : SceneTest
 		var fb = SA_Singleton<SPFacebook>.Instance;
 		Assert.True(fb.IsInited && !fb.IsLoggedIn);
 		var sm = PersistentLocalSingleton<SocialManager>.Instance;
-		sm.shareOnTwitter();
-		Assert.Contains("TwitterShare: Play this awesome game: Racing   #Racing", logs);
-		sm.likePage();
+		Click("Tweet");
+		Assert.Equal("Play this awesome game: Racing   #Racing", SPShareUtility.shared.Single());
+		Click("Like");
 		Assert.True(fb.IsLoggedIn && DataManager.Instance.persistentObject.hasLoginOnFacebook);
 		Assert.Equal("fb://page/000000000000000", Host.openedURLs.Single());
 		var f = File.ReadAllText(dir + "/GUA-offline-queue.dat");

@@ -1,6 +1,6 @@
-// Stand-in for the Facebook and share plugin (SA_Singleton, SPFacebook, FBResult, SPShareUtility, AN_PlusShareResult): a plain stand-in, nothing is contacted.
+// Stand-in for the Facebook and share plugin (SA_Singleton, SPFacebook, FBResult, SPShareUtility, AN_PlusShareResult): a plain stand-in, nothing is contacted; shared texts are kept.
 using System;
-using UnityEngine;
+using System.Collections.Generic;
 
 public class SA_Singleton<T> where T : class, new()
 {
@@ -47,9 +47,12 @@ public class SPFacebook
 
 public static class SPShareUtility
 {
+	// What was handed to the share dialogs, as the host keeps opened URLs.
+	public static readonly List<string> shared = new List<string>();
+
 	public static void TwitterShare(string status)
 	{
-		Debug.Log("TwitterShare: " + status);
+		shared.Add(status);
 	}
 }
 

@@ -19,6 +19,7 @@ namespace UnityEngine
 			Vungle.onAdViewedEvent = null;
 			Vungle.onCachedAdAvailableEvent = null;
 			SA_Singleton<SPFacebook>.instance = null;
+			SPShareUtility.shared.Clear();
 			AudioController.playing.Clear();
 			AudioController.categoryVolumes.Clear();
 			AudioController.music = null;

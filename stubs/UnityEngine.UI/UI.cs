@@ -1,4 +1,4 @@
-// Stand-in for Unity's UI components (UnityEngine.UI): Graphic, Text, Image, Selectable, Button, Toggle, Slider.
+// Stand-in for Unity's UI components (UnityEngine.UI): Graphic, Text, Image, Selectable, Button, Toggle, ToggleGroup, Slider.
 using System.Collections.Generic;
 using UnityEngine.Events;
 using UnityEngine.EventSystems;
@@ -49,15 +49,30 @@ namespace UnityEngine.UI
 
 		public ToggleEvent onValueChanged = new ToggleEvent();
 		bool on;
+		ToggleGroup inGroup;
 
+		// Of a group, the one that is on can't be turned off; turning one on turns the others off.
 		public bool isOn
 		{
 			get { return on; }
 			set
 			{
-				if (on == value) return;
+				if (on == value || !value && inGroup != null && !inGroup.toggles.Exists(t => t != this && t.on)) return;
 				on = value;
+				if (on && inGroup != null)
+					foreach (Toggle t in inGroup.toggles.ToArray()) if (t != this) t.isOn = false;
 				onValueChanged.Invoke(on);
+			}
+		}
+
+		public ToggleGroup group
+		{
+			get { return inGroup; }
+			set
+			{
+				if (inGroup != null) inGroup.toggles.Remove(this);
+				inGroup = value;
+				if (inGroup != null) inGroup.toggles.Add(this);
 			}
 		}
 
@@ -65,6 +80,11 @@ namespace UnityEngine.UI
 		{
 			if (isActiveAndEnabled && interactable) isOn = !isOn;
 		}
+	}
+
+	public class ToggleGroup : MonoBehaviour
+	{
+		internal readonly List<Toggle> toggles = new List<Toggle>();
 	}
 
 	public class Slider : Selectable

@@ -56,7 +56,7 @@ namespace RacingGameKit.RGKCar.CarControllers{
 			if (RaceManager.IsRaceStarted && !RaceRegister.IsRacerFinished){
 				
 				CarSetup.EngineData.Automatic = AutoGear;
-							// Shifts to 2nd gear once, when the race has started.
+							// Shifts to 2nd gear once a race, when it has started.
 							if (!IsFirstGearShifted) {
 			                // Releases the handbrake that is held at 1 before the race.
 			                handbrake = 0;
@@ -81,6 +81,7 @@ namespace RacingGameKit.RGKCar.CarControllers{
 				CarSetup.EngineData.Automatic = false; 
 				CarEngine.CurrentGear = 1;
                 handbrake = 1; //braking before race start
+				IsFirstGearShifted = false;
 				IsUpdateNeeded = false; 
 			}
 
@@ -205,6 +206,9 @@ namespace RacingGameKit.RGKCar.CarControllers{
 
 		//RECOVER CAR
 		public void RecoverCar(){
+			// The waypoints of the track that is raced now.
+			waypointContainer = RaceManager.Waypoints;
+			GetWaypoints();
 			Transform[] DPs = waypoints.ToArray();
 			Transform ClosestWP = GetClosestWP (DPs, transform.position);
 			
