@@ -25,9 +25,10 @@ public static class Program
 				for (int i = 0; i < 30; i++) Host.Step(FrameTime);
 			}
 			else {
-				var go = find(scene, line.TrimStart('+', '-'));
+				string name = line.TrimStart('+', '-');
+				var go = find(scene, name);
 				if (go == null) {
-					Console.WriteLine("No active object is named \"" + line.TrimStart('+', '-') + "\".");
+					Console.WriteLine("No active object is named \"" + name + "\".");
 					continue;
 				}
 				if (line[0] == '+') Host.Press(go);

@@ -189,8 +189,7 @@ public class Scene
 		var go = child("Title", canvas, false);
 		var t = go.AddComponent<Titlescreen>();
 		t.menuPanel = child("TitleMenu", go, false);
-		var play = button("Play", t.menuPanel, "PLAY");
-		play.GetComponent<Button>().onClick.AddListener(() => UserInterface.Instance.changeScreen(ScreenName.LevelSelect));
+		button("Play", t.menuPanel, "PLAY", () => UserInterface.Instance.changeScreen(ScreenName.LevelSelect));
 		UnityAction back = () => ui.goToPanel(t.menuPanel);
 		var settings = settingsPanel(go, back);
 		button("Settings", t.menuPanel, "SETTINGS", () => ui.goToPanel(settings));
@@ -199,7 +198,7 @@ public class Scene
 		var tutorial = help.AddComponent<TutorialPanel>();
 		tutorial.moreGamesObject = sign(child("MoreGames", help), "MORE GAMES");
 		tutorial.moreGamesObject2 = sign(child("MoreGames2", help), "MORE GAMES");
-		button("Exit", help, "EXIT", tutorial.clickExit).GetComponent<Button>().onClick.AddListener(back);
+		button("Exit", help, "EXIT", () => { tutorial.clickExit(); back(); });
 		button("Help", t.menuPanel, "HELP", () => ui.goToPanel(help));
 
 		var games = child("GamesPanel", go, false);
@@ -270,7 +269,7 @@ public class Scene
 		lb.stars.refresh();
 		levelSelect.levelsTable.refresh();
 		levelSelect.packsTable.refresh();
-		button("Back", levelSelect.levelsObject, "BACK").GetComponent<Button>().onClick.AddListener(levelSelect.backToPanels);
+		button("Back", levelSelect.levelsObject, "BACK", levelSelect.backToPanels);
 		return go;
 	}
 
