@@ -1,6 +1,7 @@
 // The start: plays Unity's part for the game's scripts through the stand-in engine.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -16,7 +17,7 @@ public static class Program
 			if (type == LogType.Exception || type == LogType.Error) Console.Error.WriteLine(type + ": " + text + "\n" + stack);
 		};
 		var scene = Scene.Build();
-		Console.WriteLine("Type the name of an object to click it (Name#2 for the second of that name), +Name to press and hold it, -Name to release it, an empty line to wait a second; end of input quits.");
+		Console.WriteLine("Type the name of an object to click it (Name#2 for the second of that name), +Name to press and hold it, -Name to release it, Name=value to set a slider, an empty line to wait a second; end of input quits.");
 		show(scene);
 		string line;
 		while ((line = Console.ReadLine()) != null) {
@@ -25,13 +26,21 @@ public static class Program
 				for (int i = 0; i < 30; i++) Host.Step(FrameTime);
 			}
 			else {
-				string name = line.TrimStart('+', '-');
+				string[] set = line.Split('=');
+				string name = set[0].TrimStart('+', '-');
 				var go = find(scene, name);
 				if (go == null) {
 					Console.WriteLine("No active object is named \"" + name + "\".");
 					continue;
 				}
-				if (line[0] == '+') Host.Press(go);
+				var slider = go.GetComponent<Slider>();
+				float value = 0;
+				if (set.Length > 1 && (slider == null || !float.TryParse(set[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))) {
+					Console.WriteLine("\"" + name + "\" is no slider, or \"" + set[1] + "\" no number.");
+					continue;
+				}
+				if (set.Length > 1) slider.value = value;
+				else if (line[0] == '+') Host.Press(go);
 				else if (line[0] == '-') Host.Release(go);
 				else Host.Click(go);
 				Host.Step(FrameTime);
@@ -56,16 +65,24 @@ public static class Program
 	}
 
 	static int opened, shared;
+	static string playing;
 
 	static void show(Scene scene)
 	{
 		for (; opened < Host.openedURLs.Count; opened++) Console.WriteLine("Opened: " + Host.openedURLs[opened]);
 		for (; shared < SPShareUtility.shared.Count; shared++) Console.WriteLine("Shared: " + SPShareUtility.shared[shared]);
+		string now = "Playing: " + string.Join(", ", AudioController.playing) + " (Music " + volume("Music") + ", Sound " + volume("Sound") + ")";
+		if (now != playing) Console.WriteLine(playing = now);
 		var screen = Enum.GetValues(typeof(ScreenName)).Cast<ScreenName>().FirstOrDefault(s => scene.ui.screens[(int)s].activeSelf);
 		var texts = scene.roots.Where(r => r != null && r.activeInHierarchy)
 			.SelectMany(r => r.GetComponentsInChildren<Component>())
-			.Select(c => (c.gameObject.name, text: c is Toggle g ? (g.isOn ? "on" : "off") : c is Text t ? t.text : null))
+			.Select(c => (c.gameObject.name, text: c is Toggle g ? (g.isOn ? "on" : "off") : c is Slider d ? d.value.ToString(CultureInfo.InvariantCulture) : c is Text t ? t.text : null))
 			.Where(c => !string.IsNullOrEmpty(c.text)).Select(c => c.name + ": " + c.text);
 		Console.WriteLine("[" + screen + "] " + string.Join(" | ", texts));
+	}
+
+	static string volume(string category)
+	{
+		return AudioController.GetCategoryVolume(category).ToString(CultureInfo.InvariantCulture);
 	}
 }

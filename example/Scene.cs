@@ -269,6 +269,7 @@ public class Scene
 		lb.stars.refresh();
 		levelSelect.levelsTable.refresh();
 		levelSelect.packsTable.refresh();
+		button("Back", levelSelect.packsObject, "BACK", () => ui.changeScreen(ScreenName.Title));
 		button("Back", levelSelect.levelsObject, "BACK", levelSelect.backToPanels);
 		return go;
 	}

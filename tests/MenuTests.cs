@@ -54,6 +54,8 @@ public class MenuTests : SceneTest
 		Assert.Equal(ScreenName.LevelSelect, scene.ui.currentScreen);
 		Click("Back");
 		Assert.True(ls.packsObject.activeSelf && !ls.levelsObject.activeSelf);
+		Click("Back"); Step(1);
+		Assert.True(scene.ui.currentScreen == ScreenName.Title && F("TitleMenu"));
 	}
 
 	[Fact]

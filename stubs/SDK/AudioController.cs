@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public static class AudioController
 {
-	internal static readonly HashSet<string> playing = new HashSet<string>();
+	public static readonly HashSet<string> playing = new HashSet<string>();
 	internal static readonly Dictionary<string, float> categoryVolumes = new Dictionary<string, float>();
 	internal static string music;
 

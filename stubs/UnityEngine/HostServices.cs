@@ -19,7 +19,7 @@ namespace UnityEngine
 		{
 			get
 			{
-				string path = dataPath ?? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData), "racing-game");
+				string path = dataPath ?? Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.LocalApplicationData, System.Environment.SpecialFolderOption.Create), "racing-game");
 				Directory.CreateDirectory(path);
 				return path;
 			}
