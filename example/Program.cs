@@ -33,13 +33,15 @@ public static class Program
 					Console.WriteLine("No active object is named \"" + name + "\".");
 					continue;
 				}
-				var slider = go.GetComponent<Slider>();
-				float value = 0;
-				if (set.Length > 1 && (slider == null || !float.TryParse(set[1], NumberStyles.Float, CultureInfo.InvariantCulture, out value))) {
-					Console.WriteLine("\"" + name + "\" is no slider, or \"" + set[1] + "\" no number.");
-					continue;
+				if (set.Length > 1) {
+					var slider = go.GetComponent<Slider>();
+					float value;
+					if (slider == null || !float.TryParse(set[1], CultureInfo.InvariantCulture, out value)) {
+						Console.WriteLine("\"" + name + "\" is no slider, or \"" + set[1] + "\" no number.");
+						continue;
+					}
+					slider.value = value;
 				}
-				if (set.Length > 1) slider.value = value;
 				else if (line[0] == '+') Host.Press(go);
 				else if (line[0] == '-') Host.Release(go);
 				else Host.Click(go);
