@@ -58,14 +58,17 @@ public class AdColonyCustomManager : PersistentLocalSingleton<AdColonyCustomMana
 		return AdColony.IsV4VCAvailable(videoZone);
 	}
 
+	AdColony.V4VCResultDelegate onReward = null;
+
 	/// <summary>
 	/// Each call adds its own handler, which removes itself on the first result, so the reward
-	/// action runs at most once and only when success is true.
+	/// action runs at most once and only when success is true; a new call drops the handler of an
+	/// earlier one that had no result yet.
 	/// </summary>
 	public void showVideo(string placement, Action onRewardAction) {
 
-		// Declared as null first so the lambda can refer to itself when unsubscribing.
-		AdColony.V4VCResultDelegate onReward = null;
+		// Kept in a field so the lambda can unsubscribe itself, and the next call can unsubscribe it.
+		AdColony.OnV4VCResult -= onReward;
 
 		onReward = (success, currencyName, currencyAwarded) => {	
 			AdColony.OnV4VCResult -= onReward;

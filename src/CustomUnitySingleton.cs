@@ -41,8 +41,11 @@ public abstract class CustomUnitySingleton<T> : MonoBehaviour where T : Componen
 
     void OnDestroy()
     {
-        // Clears the static even when a non-registered duplicate is destroyed.
-        _instance = null;
-        hasInstance = false;
+        // A non-registered duplicate leaves the static alone.
+        if (_instance == this)
+        {
+            _instance = null;
+            hasInstance = false;
+        }
     }
 }

@@ -41,6 +41,9 @@ public class FramesAnimationUI : MonoBehaviour
 
     private Action endAction;
 
+    // The sprite made for the shown frame, destroyed when the next one replaces it
+    private Sprite mSprite;
+
     [ContextMenu("Sort Textures")]
     public void SortTextures1()
     {
@@ -86,7 +89,8 @@ public class FramesAnimationUI : MonoBehaviour
                  }
                 // Keeps the index in range after a non-looping end.
                 mIndex = Mathf.Clamp(mIndex, 0, textures.Length - 1);
-                image.sprite = Sprite.Create(textures[mIndex], new Rect(0f, 0f, textures[mIndex].width, textures[mIndex].height), new Vector2(0.5f, 0.5f));
+                if (mSprite != null) Destroy(mSprite);
+                image.sprite = mSprite = Sprite.Create(textures[mIndex], new Rect(0f, 0f, textures[mIndex].width, textures[mIndex].height), new Vector2(0.5f, 0.5f));
             }
 		}
 	}

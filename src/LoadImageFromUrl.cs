@@ -70,7 +70,8 @@ public class LoadImageFromUrl
 	{
 		getTextureOnDownload(() => 
 		{		   
-			image.sprite = Sprite.Create(texture, new Rect(0f,0f,texture.width,texture.height), new Vector2(0.5f, 0.5f));
+			Texture2D tex = texture;
+			image.sprite = Sprite.Create(tex, new Rect(0f,0f,tex.width,tex.height), new Vector2(0.5f, 0.5f));
 
 		});
 	}

@@ -49,6 +49,13 @@ public class NewMinimap : MonoBehaviour {
 
 			if (Race_Manager.Instance.PlayerCarObject.transform != null) {
 				player = Race_Manager.Instance.PlayerCarObject.transform;
+				//Handling the map rotation
+				if (LockRotation == false) {
+					// These axes turn world x/z into map axes. The player's forward maps to (0,1) and
+					// its right maps to (1,0).
+					xRotation = new Vector2 (player.right.x, -player.right.z);
+					yRotation = new Vector2 (-player.forward.x, player.forward.z);
+				}
 				Vector2 position = TransformPosition(player.position);
 				
 				if(KeepInBounds)
@@ -85,14 +92,6 @@ public class NewMinimap : MonoBehaviour {
 					// racerContainer child count.
 					oppBlip [i].GetComponent<RectTransform> ().localPosition = oppPosition [i];
 				}
-			}
-
-			//Handling the map rotation
-			if (LockRotation == false) {
-				// These axes turn world x/z into map axes. The player's forward maps to (0,1) and
-				// its right maps to (1,0).
-				xRotation = new Vector2 (player.right.x, -player.right.z);
-				yRotation = new Vector2 (-player.forward.x, player.forward.z);
 			}
 		}
 	}

@@ -49,8 +49,7 @@ public class SeltetorGoogleAnalytics : PersistentLocalSingleton<SeltetorGoogleAn
 		// Override the tracking ID if this is a local or development build or in the Unity editor (so local testing doesn't pollute the real data).
 		if(Debug.isDebugBuild || Application.isEditor) {
 			trackingId = trackingIDTest;
-		}
-		if (!GameManager.isMobilePlatform) {
+		} else if (!GameManager.isMobilePlatform) {
 			trackingId = trackingIDWeb;
 		}
 

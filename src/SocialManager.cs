@@ -14,14 +14,14 @@ public class SocialManager : PersistentLocalSingleton<SocialManager>
 			{
 				return;
 			}
-			if (!string.IsNullOrEmpty( CustomUnitySingletonPersistent<LocalDataManager>.Instance.localData.facebookId)) 
-			{
 #if UNITY_WEBPLAYER
 #else
-				SA_Singleton<SPFacebook>.Instance.OnInitCompleteAction += this.OnPluginFacebookInit;
-				SA_Singleton<SPFacebook>.Instance.OnFocusChangedAction += this.OnFocusChanged;
-				SA_Singleton<SPFacebook>.Instance.OnAuthCompleteAction += this.OnPluginFacebookAuth;
+			SA_Singleton<SPFacebook>.Instance.OnInitCompleteAction += this.OnPluginFacebookInit;
+			SA_Singleton<SPFacebook>.Instance.OnFocusChangedAction += this.OnFocusChanged;
+			SA_Singleton<SPFacebook>.Instance.OnAuthCompleteAction += this.OnPluginFacebookAuth;
 #endif
+			if (!string.IsNullOrEmpty( CustomUnitySingletonPersistent<LocalDataManager>.Instance.localData.facebookId)) 
+			{
 				if(CustomUnitySingletonPersistent<BaseDataManager>.Instance.persistentObject.hasLoginOnFacebook)
 				{
 					facebookLogin();

@@ -35,13 +35,16 @@ public class VungleCustomManager : PersistentLocalSingleton<VungleCustomManager>
        
     }
 
+	Action<double, double> onReward = null;
+
     /// <summary>
-    /// The handler unsubscribes itself, so each call rewards only once, on the next ad view.
+    /// The handler unsubscribes itself, so each call rewards only once, on the next ad view; a new
+    /// call drops the handler of an earlier one whose ad never ended.
     /// </summary>
     public void showVideo(string placement, Action onRewardAction)
     {
-		Action<double, double> onReward = null;
-		// Assigned after declaration so the lambda can refer to itself when removing.
+		Vungle.onAdViewedEvent -= onReward;
+		// Kept in a field so the lambda can remove itself, and the next call can remove it.
 		onReward = (watched, length) =>
 		{
 			Vungle.onAdViewedEvent -= onReward;

@@ -112,14 +112,16 @@ public class ServiceTests : SceneTest
 	{
 		Build();
 		GlobalAdManager.Instance.hasVideo();
-		Step();
-		Assert.Contains(logs, x => x.EndsWith("/ unity-ads-android-id"));
-		Assert.Contains("VungleManager Init! vungle-android-id vungle-ios-id", logs);
-		var c = PersistentLocalSingleton<AdColonyCustomManager>.Instance;
-		Assert.True(c.hasVideo() && c.hasInterstitial());
 		int n = 0;
 		Action r = () => n++;
 		var v = PersistentLocalSingleton<VungleCustomManager>.Instance;
+		var c = PersistentLocalSingleton<AdColonyCustomManager>.Instance;
+		v.showVideo("p", r);
+		c.showVideo("p", r);
+		Step();
+		Assert.Contains(logs, x => x.EndsWith("/ unity-ads-android-id"));
+		Assert.Contains("VungleManager Init! vungle-android-id vungle-ios-id", logs);
+		Assert.True(c.hasVideo() && c.hasInterstitial());
 		v.showVideo("p", r);
 		Vungle.onAdViewedEvent(15, 15);
 		Vungle.onAdStartedEvent += () => Vungle.onAdViewedEvent(5, 15);
@@ -241,6 +243,16 @@ public class ServiceTests : SceneTest
 		l.localData.facebookId = id;
 		start();
 		Assert.True(SA_Singleton<SPFacebook>.Instance.IsLoggedIn);
+		Host.Reset();
+		Host.platform = RuntimePlatform.Android;
+		Make<LocalDataManager>().localData.facebookId = "";
+		Make<DataManager>();
+		var g = Make<AnalyticsManager>().gameObject;
+		g.AddComponent<SeltetorGoogleAnalytics>();
+		g.AddComponent<SocialManager>();
+		Step();
+		PersistentLocalSingleton<SocialManager>.Instance.likePage();
+		Assert.Equal("fb://page/000000000000000", Host.openedURLs.Single());
 	}
 
 	[Fact]

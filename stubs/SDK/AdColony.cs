@@ -33,10 +33,10 @@ public static class AdColony
 		Debug.Log("AdColony ShowVideoAd " + zoneId);
 	}
 
-	// The reward of every video is one "coins".
+	// The reward of every video of a configured zone is one "coins".
 	public static void ShowV4VC(bool showPopup, string zoneId)
 	{
-		if (OnV4VCResult != null)
+		if (zones.Contains(zoneId) && OnV4VCResult != null)
 			OnV4VCResult(true, "coins", 1);
 	}
 }

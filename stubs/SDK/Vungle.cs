@@ -1,4 +1,4 @@
-// Stand-in for the Vungle ads SDK (VungleAPI): a plain stand-in, no ads are fetched or shown; playAd reports a fully watched 15 s ad.
+// Stand-in for the Vungle ads SDK (VungleAPI): a plain stand-in, no ads are fetched or shown; once init has made an ad available, playAd reports it fully watched (15 s).
 using System;
 
 namespace VungleAPI
@@ -26,6 +26,8 @@ namespace VungleAPI
 
 		public static void playAd(bool incentivized, string user, int orientation)
 		{
+			if (!inited)
+				return;
 			if (onAdStartedEvent != null)
 				onAdStartedEvent();
 			if (onAdViewedEvent != null)
