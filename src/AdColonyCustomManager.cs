@@ -58,7 +58,7 @@ public class AdColonyCustomManager : PersistentLocalSingleton<AdColonyCustomMana
 		return AdColony.IsV4VCAvailable(videoZone);
 	}
 
-	AdColony.V4VCResultDelegate onReward = null;
+	AdColony.V4VCResultDelegate onReward;
 
 	/// <summary>
 	/// Each call adds its own handler, which removes itself on the first result, so the reward

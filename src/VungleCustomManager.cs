@@ -35,7 +35,7 @@ public class VungleCustomManager : PersistentLocalSingleton<VungleCustomManager>
        
     }
 
-	Action<double, double> onReward = null;
+    Action<double, double> onReward;
 
     /// <summary>
     /// The handler unsubscribes itself, so each call rewards only once, on the next ad view; a new

@@ -36,7 +36,7 @@ public static class AdColony
 	// The reward of every video of a configured zone is one "coins".
 	public static void ShowV4VC(bool showPopup, string zoneId)
 	{
-		if (zones.Contains(zoneId) && OnV4VCResult != null)
+		if (IsV4VCAvailable(zoneId) && OnV4VCResult != null)
 			OnV4VCResult(true, "coins", 1);
 	}
 }

@@ -26,7 +26,7 @@ namespace VungleAPI
 
 		public static void playAd(bool incentivized, string user, int orientation)
 		{
-			if (!inited)
+			if (!isAdvertAvailable())
 				return;
 			if (onAdStartedEvent != null)
 				onAdStartedEvent();
