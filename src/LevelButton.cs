@@ -45,7 +45,6 @@ public class LevelButton : MonoBehaviour {
 		}
 
 		// Each pack holds four levels, so pack 2, button 1 reads LevelArray entry 9.
-		int offsetLevel = (DataManager.Instance.currentPack * 4);
 		trackIndexLabel.text = (LevelContainer.Instance.LevelArray [(DataManager.Instance.currentPack * 4) + index].trackIndex + 1).ToString();
 		directionalLabel.text = LevelContainer.Instance.LevelArray [(DataManager.Instance.currentPack * 4) + index].direction.ToString();
 		modeLabel.text = LevelContainer.Instance.LevelArray [(DataManager.Instance.currentPack * 4) + index].raceType.ToString();

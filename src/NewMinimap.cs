@@ -171,13 +171,13 @@ public class NewMinimap : MonoBehaviour {
 
 		if (Race_Manager.Instance.racerContainer.transform.childCount > 0) {
 			for (int i = 0; i < Race_Manager.Instance.racerContainer.transform.childCount; i++) {
-				oppBlip [i] = Instantiate (opponentBlip) as Transform;
+				oppBlip [i] = Instantiate (opponentBlip);
 				// Passing false keeps the prefab's local layout under the minimap.
 				oppBlip [i].transform.SetParent (this.gameObject.transform, false);
 			}
 		}
 
-		playerBlip = Instantiate (mainBlip) as Transform;
+		playerBlip = Instantiate (mainBlip);
 		playerBlip.transform.SetParent (this.gameObject.transform, false);
 
 		isInit = true;

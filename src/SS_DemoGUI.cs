@@ -26,7 +26,7 @@ public abstract class SS_DemoGUI : MonoBehaviour
   protected virtual void Update()
   {
     if (Input.GetKeyDown(KeyCode.Escape))
-      SS_CameraFade.StartAlphaFade(Color.black, false, 0.5f, 0.0f, (Action) (() => Application.LoadLevel("SS_Menu")));
+      SS_CameraFade.StartAlphaFade(Color.black, false, 0.5f, 0.0f, () => Application.LoadLevel("SS_Menu"));
     if (!Input.GetKeyDown(KeyCode.Menu) && !Input.GetKeyDown(KeyCode.Return))
       return;
     this.visible = !this.visible;
