@@ -45,7 +45,7 @@ public class FramesAnimationUI : MonoBehaviour
     private Sprite mSprite;
 
     [ContextMenu("Sort Textures")]
-    public void SortTextures1()
+    public void SortTextures()
     {
         Array.Sort(textures, delegate (Texture2D x, Texture2D y) { return String.Compare(x.name, y.name); });
     }

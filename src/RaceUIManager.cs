@@ -150,10 +150,10 @@ public class RaceUIManager : CustomUnitySingleton<RaceUIManager> {
 		int seconds = span.Seconds;
 		// Hundredths of a second. For example, 83.457 s shows 01:23:45. Minutes come from
 		// span.Minutes, so 3725 s shows 02:05.
-		int faction = (int)(TimeValue * 100 % 100);
+		int fraction = (int)(TimeValue * 100 % 100);
 		totalTimeMinutes.text = minutes.ToString("00");
 		totalTimeSeconds.text = seconds.ToString("00");
-		totalTimeFractions.text = faction.ToString("00");
+		totalTimeFractions.text = fraction.ToString("00");
 	}
 
 	public void FormatLapTime(float TimeValue) {
@@ -161,10 +161,10 @@ public class RaceUIManager : CustomUnitySingleton<RaceUIManager> {
 		TimeSpan span = TimeSpan.FromSeconds(TimeValue);
 		int minutes = span.Minutes;
 		int seconds = span.Seconds;
-		int faction = (int)(TimeValue * 100 % 100);
+		int fraction = (int)(TimeValue * 100 % 100);
 		lapTimeMinutes.text = minutes.ToString("00");
 		lapTimeSeconds.text = seconds.ToString("00");
-		lapTimeFractions.text = faction.ToString("00");
+		lapTimeFractions.text = fraction.ToString("00");
 	}
 
 	/// <summary>
@@ -215,10 +215,10 @@ public class RaceUIManager : CustomUnitySingleton<RaceUIManager> {
 
 		int minutes = span.Minutes;
 		int seconds = span.Seconds;
-		int faction = (int)(timeToLessTime * 100 % 100);
+		int fraction = (int)(timeToLessTime * 100 % 100);
 		totalTimeMinutes.text = minutes.ToString("00");
 		totalTimeSeconds.text = seconds.ToString("00");
-		totalTimeFractions.text = faction.ToString("00");
+		totalTimeFractions.text = fraction.ToString("00");
 	}
 
 	public void ShowWrongWay (bool value) {

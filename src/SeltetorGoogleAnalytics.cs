@@ -18,7 +18,7 @@ public class SeltetorGoogleAnalytics : PersistentLocalSingleton<SeltetorGoogleAn
 	string trackingIDTest = "YOUR_TEST_TRACKING_ID";
 
 	string prevExceptionLogString = string.Empty;
-	string prevExceptionStrackTrace = string.Empty;
+	string prevExceptionStackTrace = string.Empty;
 
 	/// <summary>
 	/// Whole seconds since 1970 UTC; the int cast holds until the value passes int.MaxValue.
@@ -176,13 +176,13 @@ public class SeltetorGoogleAnalytics : PersistentLocalSingleton<SeltetorGoogleAn
 		
 		// A message identical to the one just before it, in text and stack trace, is sent only
 		// once.
-		if(!prevExceptionLogString.Equals(logString) || !prevExceptionStrackTrace.Equals(stackTrace)) {
+		if(!prevExceptionLogString.Equals(logString) || !prevExceptionStackTrace.Equals(stackTrace)) {
 			gua.sendExceptionHit("(" + type + ")" + logString + ":\n" + stackTrace, isFatal);
 		}
 
 		// Null is stored as empty so Equals on the next call cannot hit a null reference.
 		prevExceptionLogString = logString ?? string.Empty;
-		prevExceptionStrackTrace = stackTrace ?? string.Empty;
+		prevExceptionStackTrace = stackTrace ?? string.Empty;
 	}
 
 	void OnDisable () {
