@@ -9,14 +9,14 @@ public abstract class SS_DemoGUI : MonoBehaviour
   protected virtual void OnLevelWasLoaded(int level)
   {
     Application.targetFrameRate = 10000;
-    Screen.sleepTimeout = -1;
+    Screen.sleepTimeout = SleepTimeout.NeverSleep;
     SS_CameraFade.StartAlphaFade(Color.black, true, 0.5f, 0.5f);
   }
 
   /// <summary>
-  /// -2 restores the system sleep setting, undoing the never-sleep value (-1) set on load.
+  /// Restores the system sleep setting, undoing the never-sleep value set on load.
   /// </summary>
-  protected virtual void OnDestroy() => Screen.sleepTimeout = -2;
+  protected virtual void OnDestroy() => Screen.sleepTimeout = SleepTimeout.SystemSetting;
 
   /// <summary>
   /// Skips the GUILayout pass, so subclass OnGUI code must use fixed-position GUI calls.

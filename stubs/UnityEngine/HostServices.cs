@@ -79,7 +79,7 @@ namespace UnityEngine
 			Input.multiTouchEnabled = true;
 			Application.targetFrameRate = -1;
 			Application.clearLogHandlers();
-			Screen.sleepTimeout = -2;
+			Screen.sleepTimeout = SleepTimeout.SystemSetting;
 		}
 
 		static partial void EndFrame()

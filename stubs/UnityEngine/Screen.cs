@@ -1,4 +1,4 @@
-// Stand-in for Unity's Screen and Resolution (UnityEngine): a 1280x720 screen.
+// Stand-in for Unity's Screen, Resolution and SleepTimeout (UnityEngine): a 1280x720 screen.
 namespace UnityEngine
 {
 	public struct Resolution
@@ -18,6 +18,12 @@ namespace UnityEngine
 			get { return new Resolution { width = 1280, height = 720 }; }
 		}
 
-		public static int sleepTimeout { get; set; } = -2;
+		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
+	}
+
+	public static class SleepTimeout
+	{
+		public const int NeverSleep = -1;
+		public const int SystemSetting = -2;
 	}
 }
