@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 public abstract class SS_DemoGUI : MonoBehaviour
